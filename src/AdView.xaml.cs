@@ -44,8 +44,11 @@ namespace HillClimbRacing {
 		}
 
 		void SwitchNetwork() {
+			var failedAd = m_activeAd;
 			// Queued on the dispatcher so the layout change runs on the UI thread.
 			Dispatcher.BeginInvoke( () => {
+				// The failed ad was hidden or replaced in the meantime.
+				if( m_activeAd != failedAd ) return;
 				RemoveCurrent();
 
 				// switch to next network

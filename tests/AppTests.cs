@@ -102,5 +102,12 @@ public class AdViewTests {
 		m_view.Show( false );
 		Run( 60 );
 		Assert.Equal( 3, m_added.Count );
+
+		// Hidden before the first network's failure is handled: no other network is shown.
+		m_added.Clear();
+		m_view.Show( true );
+		Dispatcher.Phone.BeginInvoke( () => m_view.Show( false ) );
+		Run( 60 );
+		Assert.Equal( new[] { "Inneractive.Ad" }, m_added );
 	}
 }
