@@ -34,7 +34,7 @@ namespace HillClimbRacing {
 			InitializeComponent();
 
 			m_timer = new DispatcherTimer();
-			m_timer.Interval = TimeSpan.FromSeconds( 30 );
+			m_timer.Interval = TimeSpan.FromSeconds( Constants.TimeoutInterval );
 			// Runs once per fully failed cycle. Does nothing if the banner was hidden in the
 			// meantime.
 			m_timer.Tick += (sender, args) => {
